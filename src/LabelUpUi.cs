@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class LabelUpUi : MLabel {
+
+	public	string	sortingLayerName;
+	public	int		order = 3;
+	public	int		layer = 3;
+
+	void Start () 
+	{
+		GetComponent<MeshRenderer>().sortingOrder = order;
+		GetComponent<MeshRenderer>().sortingLayerID = layer;
+		GetComponent<MeshRenderer>().sortingLayerName = sortingLayerName;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
