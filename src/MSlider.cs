@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MSlider : MUIComponent
+{
+	public	float	value;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MSprite : MUIComponent
+{
+	public	float	alpha = 1;
+	public	float	rotation;
+}

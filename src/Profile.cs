@@ -1,0 +1,4 @@
+public class Profile
+{
+	public	int	rating = 0;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class finishScript : MonoBehaviour
+{
+	public	static	bool	finish = false;
+}
