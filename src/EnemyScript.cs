@@ -10,7 +10,7 @@ public class EnemyScript : MonoBehaviour {
 	public GameObject robot;
 	public GameObject player;
 	private bool flagAttack = false;
-	private bool acceptAttackFkag = false;
+	private bool acceptAttackFlag = false;
 
 	public GameObject hitAnim;
 
@@ -49,17 +49,17 @@ public class EnemyScript : MonoBehaviour {
 		flagAttack = false;
 	}
 	
-	public  void move(Vector3 directicon)
+	public  void move(Vector3 direction)
 	{
 		if (robot.GetComponent<Animator>().GetInteger("state") == 0 || robot.GetComponent<Animator>().GetInteger("state") == 1)
 		{
-			int a = 1;
-			if (directicon.x < 0)
+			int sign = 1;
+			if (direction.x < 0)
 			{
-				a = -1;
+				sign = -1;
 			}
 			
-			rigidbody2D.velocity = new Vector2(2*a , rigidbody2D.velocity.y);
+			rigidbody2D.velocity = new Vector2(2*sign , rigidbody2D.velocity.y);
 			robot.GetComponent<Animator>().SetInteger("state",1);
 		}
 
@@ -147,14 +147,14 @@ public class EnemyScript : MonoBehaviour {
 	private void OnTriggerEnter2D(Collider2D other) {
 		if (other.gameObject.tag == "Player")
 		{
-			acceptAttackFkag = true;		
+			acceptAttackFlag = true;		
 		}
 	}
 	
 	private void OnTriggerExit2D(Collider2D other) {
 		if (other.gameObject.tag == "Player")
 		{
-			acceptAttackFkag = false;		
+			acceptAttackFlag = false;		
 		}
 	}
 	
@@ -172,7 +172,7 @@ public class EnemyScript : MonoBehaviour {
 				GetComponent<MSprite>().scaleX = 1;
 			}
 			rigidbody2D.velocity *= 0.95f;
-			if (!acceptAttackFkag)
+			if (!acceptAttackFlag)
 			{
 				range();			
 			}

@@ -106,7 +106,7 @@ public class PlayerScript : MonoBehaviour {
 	{
 		if (activeObj != robot)
 		{
-			transofrmRobot();
+			transformRobot();
 			speed = 0;			
 		}
 		robot.GetComponent<Animator>().SetInteger("state",0);
@@ -123,17 +123,17 @@ public class PlayerScript : MonoBehaviour {
 		Invoke("returnToSimpleState",1f );
 	}
 	
-	public  void move(Vector3 directicon)
+	public  void move(Vector3 direction)
 	{
 		if (robot.GetComponent<Animator>().GetInteger("state") == 0 || robot.GetComponent<Animator>().GetInteger("state") == 1)
 		{
-			int a = 1;
-			if (directicon.x < 0)
+			int sign = 1;
+			if (direction.x < 0)
 			{
-				a = -1;
+				sign = -1;
 			}
 			
-			rigidbody2D.velocity = new Vector2(2*a , rigidbody2D.velocity.y);
+			rigidbody2D.velocity = new Vector2(2*sign , rigidbody2D.velocity.y);
 			activeObj.GetComponent<Animator>().SetInteger("state",1);
 		}
 
@@ -160,16 +160,16 @@ public class PlayerScript : MonoBehaviour {
 		activeObj.GetComponent<MSprite>().rotation = 0;
 		activeObj.transform.position = pos;
 		speed = 2000 * activeObj.GetComponent<MSprite>().scaleX;
-		Invoke("reversCar",1f );
+		Invoke("reverseCar",1f );
 		Invoke("returnToSimpleState",2f );
 	}
 	
-	private void reversCar()
+	private void reverseCar()
 	{
 		speed = -2000  * activeObj.GetComponent<MSprite>().scaleX;
 	}
 	
-	private void transofrmRobot()
+	private void transformRobot()
 	{
 		Vector3 pos = activeObj.transform.position;
 		foreach( GameObject obj in conteiners )
