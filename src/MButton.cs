@@ -31,7 +31,7 @@ public class MButton : MSprite
 		}
 		pressed = false;
 	}
-	public void disableBtnPOnSev(float seconds)
+	public void disableBtnForSeconds(float seconds)
 	{
 		collider2D.enabled = false;
 		Invoke("enableBtn", seconds);

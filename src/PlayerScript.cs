@@ -31,7 +31,7 @@ public class PlayerScript : MonoBehaviour {
 			if (robot.GetComponent<Animator>().GetInteger("state") == 0)
 			{
 				strike();
-				strikeBtn.disableBtnPOnSev(1);
+				strikeBtn.disableBtnForSeconds(1);
 			}
 		};
 		kickBtn.onClick = (MButton a) =>
@@ -39,7 +39,7 @@ public class PlayerScript : MonoBehaviour {
 			if (robot.GetComponent<Animator>().GetInteger("state") == 0)
 			{
 				kick();
-				kickBtn.disableBtnPOnSev(1);
+				kickBtn.disableBtnForSeconds(1);
 			}
 		};
 		
@@ -48,14 +48,14 @@ public class PlayerScript : MonoBehaviour {
 			if (robot.GetComponent<Animator>().GetInteger("state") == 0)
 			{
 				transformCar();
-				transformToCar.disableBtnPOnSev(15);
+				transformToCar.disableBtnForSeconds(15);
 			}
 		};
 		transformToPlane.onClick = (MButton a) =>
 		{
 			if (robot.GetComponent<Animator>().GetInteger("state") == 0)
 			{
-				transformToPlane.disableBtnPOnSev(15);
+				transformToPlane.disableBtnForSeconds(15);
 				specAttack(); 
 			}
 		};
