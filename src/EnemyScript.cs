@@ -133,7 +133,7 @@ public class EnemyScript : MonoBehaviour {
 	{
 		if (!flagAttack)
 		{
-			if (UnityEngine.Random.Range(1,3) == 1)
+			if (Random.Range(1,3) == 1)
 			{
 				strike();
 			}

@@ -9,7 +9,7 @@ public class LabelResize : MonoBehaviour {
 		{
 			size = GetComponent<MLabel>().text.Length;
 			Vector3 pos = transform.position;
-			pos.x = 0.15f*size + transform.parent.transform.position.x+0.6f;
+			pos.x = 0.15f*size + transform.parent.position.x+0.6f;
 			transform.position = pos;			
 		}
 	}
@@ -18,11 +18,11 @@ public class LabelResize : MonoBehaviour {
 	void Update () 
 	{
 		Vector3 pos = transform.position;
-		pos.x = 0.15f*size + transform.parent.transform.position.x+0.6f;
+		pos.x = 0.15f*size + transform.parent.position.x+0.6f;
 		if (size != GetComponent<MLabel>().text.Length)
 		{
 			size = GetComponent<MLabel>().text.Length;
-			pos.x = 0.15f*size + transform.parent.transform.position.x+0.6f;
+			pos.x = 0.15f*size + transform.parent.position.x+0.6f;
 			transform.position = pos;			
 		}
 	}

@@ -44,7 +44,7 @@ public class MPause : MonoBehaviour
 		resumeBtn.renderer.sortingLayerName = "popup";
 		menuBtn.renderer.sortingLayerName = "popup";
 		
-		MSprite s 		= back.GetComponent(typeof(MSprite)) as MSprite;
+		MSprite s 		= back.GetComponent<MSprite>();
 		s.scaleX = s.scaleY = 1;
 		
 		Vector3 position	= transform.position;

@@ -15,7 +15,7 @@ public class MyTerrainScript : MonoBehaviour
 		td.Width = 50;
 		td.Height = 50;
 		td.RndHeight	= 25; 
-		gameObject.transform.position = new Vector3(-25,-td.Height + td.RndHeight,0);
+		transform.position = new Vector3(-25,-td.Height + td.RndHeight,0);
 		td.RandomizeTerrain();
 		td.CreateTerrain();
 		td.UpdateCollider();

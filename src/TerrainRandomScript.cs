@@ -36,7 +36,7 @@ public class TerrainRandomScript : MonoBehaviour
 		Vector3 pos = GameObject.Find("startTerrain").transform.position;
 		TerrainEditor2D tdStart = GameObject.Find("startTerrain").GetComponent<TerrainEditor2D>();
 
-		gameObject.transform.position = new Vector3(10,-25,pos.z);
+		transform.position = new Vector3(10,-25,pos.z);
 
 		dicorateRange = 20;
 		td.UpdateCollider();
