@@ -19,7 +19,6 @@ public class MyTerrainScript : MonoBehaviour
 		td.RandomizeTerrain();
 		td.CreateTerrain();
 		td.UpdateCollider();
-		Vector2[] t = GetComponent<EdgeCollider2D>().points;
 		
 		collider2D.enabled = true;
 	}	

@@ -34,19 +34,14 @@ public class TerrainRandomScript : MonoBehaviour
 		td.RandomizeTerrain();
 
 		Vector3 pos = GameObject.Find("startTerrain").transform.position;
-		TerrainEditor2D tdStart = GameObject.Find("startTerrain").GetComponent<TerrainEditor2D>();
 
 		transform.position = new Vector3(10,-25,pos.z);
 
 		dicorateRange = 20;
 		td.UpdateCollider();
-		Vector2[] t = GetComponent<EdgeCollider2D>().points;
 		finishTerrain.transform.position = new Vector3(transform.position.x + td.Width
 		                                               ,td.RightFixedPoint - td.Height,
 		                                               transform.position.z);
-		for (int i = 1 ; i  <t.Length; i++)
-		{
-		}
 	}
 		//**************************************************************************************************************
 	void Update ()
