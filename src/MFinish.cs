@@ -16,7 +16,7 @@ public class MFinish : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		menuBtn.onClick			= (MButton a) =>
+		menuBtn.onDown			= (MButton a) =>
 		{
 		};
 		menuBtn.onClick			= (MButton a) =>
